@@ -40,6 +40,8 @@ public class AdMobController : MonoBehaviour {
 		banner1 = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter,
 			GADBannerSize.SMART_BANNER);
 		#endif
+		GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
+		GooglePlayConnection.ActionPlayerDisconnected += OnPlayerDisconnected;
 	}
 	#region GPGS
     public void LogInOut()

@@ -10,6 +10,7 @@ public class QuitPopup : MonoBehaviour {
 	public GameObject quitCamera;
 	static QuitPopup instance;
 	public GameObject uiLock;
+	public string linksUrl = "https://apps.example/links.txt";
 	private bool loaded = false;
 	private bool pause;
 	public static  QuitPopup Instance{
@@ -26,7 +27,7 @@ public class QuitPopup : MonoBehaviour {
 		}
 	}
 	IEnumerator Start(){
-		WWW www = new WWW("https://apps.example/links.txt");
+		WWW www = new WWW(linksUrl);
 		
 		yield return www;
 		ShowListApps(www.text);
