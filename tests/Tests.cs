@@ -84,7 +84,7 @@ public class Tests {
 	[InlineData("missing.txt")]
 	[InlineData("short.txt")]
 	public void EscapeQuitsAtOnceWhenTheListHasNotLoaded(string list){
-		File.WriteAllLines(Path.Combine(Dir, "short.txt"), File.ReadLines(Path.Combine(Dir, "links.txt")).Take(11));
+		File.WriteAllLines(Path.Combine(Dir, "short.txt"), File.ReadLines(Path.Combine(Dir, "links.txt")).Take(10));
 		Assert.Contains("Quit", Run("Escape\n", list));
 	}
 
