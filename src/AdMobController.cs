@@ -115,7 +115,8 @@ public class AdMobController : MonoBehaviour {
     }
     public void ShowAds()
     {
-        banner1.Show();
+        if (banner1 != null)
+            banner1.Show();
     }
     public void HideAds()
     {

@@ -83,9 +83,8 @@ public class QuitPopup : MonoBehaviour {
 		int r;
 		int count=0;
 		List<string> listTemp = new List<string>();
-		// The first four remaining triples keep their order. This needs at least 12 lines after
-		// filtering, or the indexing throws.
-		while(count<4){
+		// The first four remaining triples keep their order.
+		while(count<4 && listAppNameRaw.Count>=3){
 			listTemp.Add(listAppNameRaw[0]);
 			listTemp.Add(listAppNameRaw[1]);
 			listTemp.Add(listAppNameRaw[2]);

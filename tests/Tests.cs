@@ -75,17 +75,13 @@ public class Tests {
 		Assert.Equal(Closed, output.Last());
 	}
 
-	[Fact]
-	public void EscapeOpensAndClosesThePopupOnceTheListHasLoaded(){
-		Assert.Equal(new[] { Opened, Closed }, Run("Escape\nEscape\n").TakeLast(2));
-	}
-
 	[Theory]
+	[InlineData("links.txt")]
 	[InlineData("missing.txt")]
 	[InlineData("short.txt")]
-	public void EscapeQuitsAtOnceWhenTheListHasNotLoaded(string list){
+	public void EscapeOpensAndClosesThePopupOnceTheListHasLoaded(string list){
 		File.WriteAllLines(Path.Combine(Dir, "short.txt"), File.ReadLines(Path.Combine(Dir, "links.txt")).Take(10));
-		Assert.Contains("Quit", Run("Escape\n", list));
+		Assert.Equal(new[] { Opened, Closed }, Run("Escape\nEscape\n", list).TakeLast(2));
 	}
 
 	[Fact]
