@@ -117,7 +117,7 @@ public class QuitPopup : MonoBehaviour {
 			temPosition.z = autoScrollableArea.ContentLayoutContainer.transform.position.z;
 			prefabItem.transform.position = temPosition;
 			
-			tk2dUILayout tempLayout = (tk2dUILayout) Instantiate (prefabItem) as tk2dUILayout;
+			tk2dUILayout tempLayout = Instantiate (prefabItem);
 			
 			string[] name = new string[4];
 			string[] icon = new string[4];
@@ -139,7 +139,7 @@ public class QuitPopup : MonoBehaviour {
 			temPosition.z = autoScrollableArea.ContentLayoutContainer.transform.position.z;
 			prefabItem.transform.position = temPosition;
 			
-			tk2dUILayout tempLayout = (tk2dUILayout) Instantiate (prefabItem) as tk2dUILayout;
+			tk2dUILayout tempLayout = Instantiate (prefabItem);
 			int sizeTempGroup = listAppNameRaw.Count-4*3*groups;
 			string[] name = new string[sizeTempGroup/3];
 			string[] icon = new string[sizeTempGroup/3];
