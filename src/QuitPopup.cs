@@ -122,12 +122,10 @@ public class QuitPopup : MonoBehaviour {
 			string[] name = new string[4];
 			string[] icon = new string[4];
 			string[] linkDown = new string[4];
-			int tempCount = 0;
 			for(int j = 0; j<4; j++){
-				name[tempCount] = listAppNameRaw[i*12+j*3];
-				icon[tempCount] = listAppNameRaw[i*12+j*3+1];
-				linkDown[tempCount] = listAppNameRaw[i*12+j*3+2];
-				tempCount++;
+				name[j] = listAppNameRaw[i*12+j*3];
+				icon[j] = listAppNameRaw[i*12+j*3+1];
+				linkDown[j] = listAppNameRaw[i*12+j*3+2];
 			}
 			tempLayout.GetComponent<QuitGroup>().SetGroupApp(name,icon,linkDown);
 			autoScrollableArea.ContentLayoutContainer.AddLayoutAtIndex(tempLayout, tk2dUILayoutItem.FixedSizeLayoutItem(), 
@@ -144,12 +142,10 @@ public class QuitPopup : MonoBehaviour {
 			string[] name = new string[sizeTempGroup/3];
 			string[] icon = new string[sizeTempGroup/3];
 			string[] linkDown = new string[sizeTempGroup/3];
-			int tempCount = 0;
 			for(int i =0; i<sizeTempGroup/3; i++){
-				name[tempCount] = listAppNameRaw[groups*12+i*3];
-				icon[tempCount] = listAppNameRaw[groups*12+i*3+1];
-				linkDown[tempCount] = listAppNameRaw[groups*12+i*3+2];
-				tempCount++;
+				name[i] = listAppNameRaw[groups*12+i*3];
+				icon[i] = listAppNameRaw[groups*12+i*3+1];
+				linkDown[i] = listAppNameRaw[groups*12+i*3+2];
 			}
 			tempLayout.GetComponent<QuitGroup>().SetGroupApp(name,icon,linkDown);
 			autoScrollableArea.ContentLayoutContainer.AddLayoutAtIndex(tempLayout, tk2dUILayoutItem.FixedSizeLayoutItem(), 
