@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AdMobController : MonoBehaviour {
 
-	GoogleMobileAdBanner banner1;
+	GoogleMobileAdBanner banner;
 
     bool signIn;
     int clickSignIn;
@@ -37,7 +37,7 @@ public class AdMobController : MonoBehaviour {
 		GoogleMobileAd.LoadInterstitialAd();
 
 		// Create a smart banner at the bottom of the screen.
-		banner1 = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter,
+		banner = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter,
 			GADBannerSize.SMART_BANNER);
 		#endif
 		GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
@@ -115,12 +115,12 @@ public class AdMobController : MonoBehaviour {
     }
     public void ShowAds()
     {
-        if (banner1 != null)
-            banner1.Show();
+        if (banner != null)
+            banner.Show();
     }
     public void HideAds()
     {
-        banner1.Hide();
+        banner.Hide();
     }
     
     void OnApplicationQuit()
